@@ -193,7 +193,9 @@ namespace ClassSchedule
                         MessageBoxResult mbresult = MessageBox.Show("是否继续添加?", "提示", MessageBoxButton.OKCancel);
                         if (mbresult == MessageBoxResult.OK)
                         {
-                            // Continuing to add goes to the picker without setting IsDataChanged.
+                            // Continuing to add empties the form and goes to the picker without
+                            // setting IsDataChanged.
+                            ClearInput();
                             NavigationService.Navigate(new Uri("/SelectPoint.xaml", UriKind.Relative));
                         }
                         else
@@ -225,23 +227,18 @@ namespace ClassSchedule
         /// <summary>
         /// Returns true when another course already uses the same day and period in overlapping
         /// weeks. WeekState 0 clashes with any state, and equal states clash. Week ranges are not
-        /// compared. Two or more courses in the slot always count as a clash, even if one of them
-        /// is c itself.
+        /// compared. The course being edited (the same Id) is left out, so it is compared with the
+        /// other course in the slot alone; two other courses always count as a clash.
         /// </summary>
         private bool isClassCovered(ClassItem c)
         {
-            List<ClassItem> items = (from o in App.ViewModel.Items where o.DayOfWeek == c.DayOfWeek && o.ClassPoint == c.ClassPoint select o).ToList();
+            List<ClassItem> items = (from o in App.ViewModel.Items where o.DayOfWeek == c.DayOfWeek && o.ClassPoint == c.ClassPoint && o.Id != c.Id select o).ToList();
             if (items.Count == 0)
             {
                 return false;
             }
             else if (items.Count == 1)
             {
-                // The course being edited does not clash with itself.
-                if (items[0].Id == c.Id)
-                {
-                    return false;
-                }
                 // For example, an existing course in state 0 blocks any new state, while two
                 // different non-zero states can share the slot.
                 if (items[0].WeekState == 0 || c.WeekState == 0)
