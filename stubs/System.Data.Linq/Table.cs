@@ -103,9 +103,9 @@ namespace System.Data.Linq
         void ITable.Submit(SqliteTransaction transaction)
         {
             var connection = transaction.Connection;
+            var written = columns.Where(c => c != key || !keyColumn.IsDbGenerated).ToArray();
             foreach (TEntity entity in inserts)
             {
-                var written = columns.Where(c => c != key || !keyColumn.IsDbGenerated).ToArray();
                 object id = Execute(connection, transaction, "INSERT INTO " + Name + " (" + string.Join(", ", written.Select(c => c.Name))
                     + ") VALUES (" + string.Join(", ", written.Select(c => "@" + c.Name)) + ") RETURNING " + key.Name, written, entity);
                 if (keyColumn.IsDbGenerated && keyColumn.AutoSync != AutoSync.Never && keyColumn.AutoSync != AutoSync.OnUpdate)
