@@ -126,11 +126,12 @@ namespace System.Data.Linq
 
             foreach (var original in originals.ToList())
             {
-                if (!Values(original.Key).SequenceEqual(original.Value))
+                object[] values = Values(original.Key);
+                if (!values.SequenceEqual(original.Value))
                 {
                     Execute(connection, transaction, "UPDATE " + Name + " SET " + string.Join(", ", columns.Where(c => c != key).Select(c => c.Name + " = @" + c.Name))
                         + " WHERE " + key.Name + " = @" + key.Name, columns, original.Key);
-                    originals[original.Key] = Values(original.Key);
+                    originals[original.Key] = values;
                 }
             }
         }
