@@ -105,6 +105,8 @@ namespace ClassSchedule
             }
             catch (Exception e)
             {
+                // A course that was not stored is not kept in memory either.
+                Items.Remove(table);
                 MessageBox.Show(e.ToString());
                 return false;
             }
@@ -160,7 +162,11 @@ namespace ClassSchedule
         {
             try
             {
-                // The in-memory copy matching source.Id is updated first, and only the first
+                // The tracked entity with source.Id is found first, so a course that is not in
+                // the database throws here before anything in memory has changed.
+                var table = db.Rows.Single(row => row.Id == source.Id);
+
+                // The in-memory copy matching source.Id is updated next, and only the first
                 // match. Changing ClassPoint or DayOfWeek moves the course to a different grid
                 // cell.
                 var result = Items.Where(item => item.Id == source.Id);
@@ -184,8 +190,6 @@ namespace ClassSchedule
 
                 // The same fields are then set on the tracked entity so that SubmitChanges writes
                 // them to the database.
-                var table = db.Rows.GetOriginalEntityState(source);
-
                 table.Name = dest.Name;
                 table.Teacher = dest.Teacher;
                 table.Location = dest.Location;

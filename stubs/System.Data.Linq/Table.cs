@@ -57,12 +57,6 @@ namespace System.Data.Linq
             }
         }
 
-        public TEntity GetOriginalEntityState(TEntity entity)
-        {
-            object[] values;
-            return originals.TryGetValue(entity, out values) ? Create(values) : null;
-        }
-
         public IEnumerator<TEntity> GetEnumerator()
         {
             var rows = new List<TEntity>();

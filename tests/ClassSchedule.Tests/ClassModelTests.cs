@@ -105,6 +105,14 @@ namespace ClassSchedule.Tests
             Assert.Equal(Fields(edited), Fields(model.Items.Single(item => item.Id == course.Id)));
             Assert.Equal(Fields(edited), Fields(Stored(course.Id)));
             Assert.Equal(Fields(neighbour), Fields(Stored(neighbour.Id)));
+
+            // A source that is another copy of the course, as read from the database, finds the
+            // same course by its Id.
+            var again = Course("线代", 1, 3);
+            again.Id = course.Id;
+            Assert.True(model.UpdateData(Stored(course.Id), again));
+            Assert.Equal(Fields(again), Fields(model.Items.Single(item => item.Id == course.Id)));
+            Assert.Equal(Fields(again), Fields(Stored(course.Id)));
         }
 
         [Fact]
