@@ -149,6 +149,10 @@ namespace ClassSchedule
         {
             if (MessageBox.Show("确认保存?", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
+                if (!CheckWeekInput())
+                {
+                    return;
+                }
                 // Stands in when no radio button is checked, so WeekState falls back to 0.
                 RadioButton selectItem = new RadioButton() { Tag = "0" };
                 foreach (var items in panelRadios.Children)
@@ -183,7 +187,8 @@ namespace ClassSchedule
                     MessageBox.Show("添加失败,课程时间与位置重叠!");
                     return;
                 }
-                // Reset to Monday, period 1 so the next add starts from that slot.
+                // Reset to Monday, period 1 so the next add starts from that slot; a failed save
+                // puts the picked slot back for a retry.
                 App.ClassDate = new DayPoint() { x = 1, y = 1 };
                 ClassModel model = ClassModel.GetInstance();
                 if (IsAdd)
@@ -206,6 +211,7 @@ namespace ClassSchedule
                     }
                     else
                     {
+                        App.ClassDate = new DayPoint() { x = ci.DayOfWeek, y = ci.ClassPoint };
                         MessageBox.Show("无法添加到数据库！");
                     }
                 }
@@ -219,6 +225,7 @@ namespace ClassSchedule
                     }
                     else
                     {
+                        App.ClassDate = new DayPoint() { x = ci.DayOfWeek, y = ci.ClassPoint };
                         MessageBox.Show("无法更新到数据库！");
                     }
                 }
@@ -262,6 +269,21 @@ namespace ClassSchedule
             }
 
         }
+        /// <summary>
+        /// The start and end weeks may be empty (week 1) or whole numbers, as Convert.ToInt32
+        /// reads them; anything else is shown as an error and false is returned.
+        /// </summary>
+        private bool CheckWeekInput()
+        {
+            int week;
+            if ((string.IsNullOrEmpty(txtStartWeek.Text) || int.TryParse(txtStartWeek.Text, out week))
+                && (string.IsNullOrEmpty(txtEndWeek.Text) || int.TryParse(txtEndWeek.Text, out week)))
+            {
+                return true;
+            }
+            MessageBox.Show("开始周和结束周必须是整数!");
+            return false;
+        }
         private void ClearInput()//清空输入框中的内容
         {
             foreach (UIElement we in InputPanel.Children)
@@ -286,11 +308,14 @@ namespace ClassSchedule
         {
             if (MessageBox.Show("确认退出编辑?", "提示", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
+                // OK calls GoBack itself, so the default Back is cancelled and the page goes back
+                // once.
+                e.Cancel = true;
                 NavigationService.GoBack();
             }
             else
             {
-                // Cancelling keeps the user on the page; OK calls GoBack itself.
+                // Cancelling keeps the user on the page.
                 e.Cancel = true;
             }
         }
@@ -311,6 +336,10 @@ namespace ClassSchedule
 
         private void SelectPoint_Click(object sender, RoutedEventArgs e)
         {
+            if (!CheckWeekInput())
+            {
+                return;
+            }
             // Tells Loaded to restore from tempItem when the picker navigates back here.
             App.isBack = true;
             RadioButton selectItem = new RadioButton() { Tag = "0" };

@@ -84,8 +84,14 @@ namespace ClassSchedule
                  // Unboxes the int stored in Tag; First throws if the row has already been removed
                  // from Items.
                  var query = (from o in App.ViewModel.Items where o.Id == (int)ViewPanel.Tag select o).First();
-                 App.ViewModel.DeleteData(query);
-                 NavigationService.GoBack();
+                 if (App.ViewModel.DeleteData(query))
+                 {
+                     NavigationService.GoBack();
+                 }
+                 else
+                 {
+                     MessageBox.Show("删除失败!");
+                 }
              }
          }
     }

@@ -148,7 +148,10 @@ namespace ClassSchedule
                 var lstItem = from o in App.ViewModel.Items
                               where o.Id == (int)m.Tag
                               select o;
-                App.ViewModel.DeleteData(lstItem.First());
+                if (!App.ViewModel.DeleteData(lstItem.First()))
+                {
+                    MessageBox.Show("删除失败!");
+                }
                 Load();
             }
         }

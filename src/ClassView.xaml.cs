@@ -189,13 +189,14 @@ namespace ClassSchedule
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
             // The grid is redrawn only when another page has marked the data as changed; the flag
-            // is cleared so the next Loaded pass does not redraw again.
+            // is cleared so the next Loaded pass does not redraw again. Otherwise OnNavigatedTo has
+            // already filled the grid, and filling it again would add every button twice.
             if (App.IsDataChanged == true)
             {
                 LoadView();
                 App.IsDataChanged = false;
+                LoadData();
             }
-            LoadData();
         }
 
 
@@ -441,8 +442,8 @@ namespace ClassSchedule
 
         void client_IsAvailableCompleted(object sender, IsAvailableCompletedEventArgs e)
         {
-            // Reading Result raises the call's error here if the request failed or was cancelled.
-            MessageBox.Show(e.Result.ToString());
+            // Reading Result would raise the call's error, so a failed request shows its error.
+            MessageBox.Show(e.Error == null ? e.Result.ToString() : e.Error.Message);
         }
 
     }

@@ -44,6 +44,13 @@ namespace ClassSchedule
             if (width < 300) width = 300;
             if (height > 600) height = 600;
             if (height < 200) height = 200;
+            // The last cycle's popup is closed and taken off its panel, even while its close
+            // animation still runs, so only one popup is ever on the page.
+            if (PopupDetail != null)
+            {
+                PopupDetail.IsOpen = false;
+                ((Panel)PopupDetail.Parent).Children.Remove(PopupDetail);
+            }
             PopupDetail = new Popup()
             {
                 Height = height,
@@ -118,7 +125,7 @@ namespace ClassSchedule
         static void ClosePopup()
         {
             // Only animates when the popup is showing; isOpen is cleared regardless, so the next
-            // ShowPopup builds a new popup and adds it to the panel again.
+            // ShowPopup builds a new popup in place of this one.
             if (PopupDetail.IsOpen)
             {
                 storyboard.Stop();
