@@ -27,7 +27,7 @@ namespace ClassSchedule
         /// Holds the course being edited, found by id; it stays null when adding, so the saved item
         /// gets Id 0.
         /// </summary>
-        private ClassItem _mt = null;
+        private ClassItem editItem = null;
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
             // isBack is set by SelectPoint_Click before going to the slot picker, so on return the
@@ -79,8 +79,8 @@ namespace ClassSchedule
                         PageTitle.Text = "查看课程信息";
                     }
                 }
-                // An id that matches no course leaves the fields empty and _mt null, but IsAdd is
-                // still false.
+                // An id that matches no course leaves the fields empty and editItem null, but IsAdd
+                // is still false.
                 if (NavigationContext.QueryString.ContainsKey("id"))
                 {
                     int state = 0;
@@ -98,7 +98,7 @@ namespace ClassSchedule
                         txtLocation.Text = item.Location;
                         txtDes.Text = item.Description;
                         this.selectTime.Text = ToStr(item.DayOfWeek) + "  第" + item.ClassPoint.ToString() + "节课";
-                        _mt = item;
+                        editItem = item;
                         // Copied into App.ClassDate so Save and the slot picker start from the
                         // course's own day and period.
                         App.ClassDate.x = item.DayOfWeek;
@@ -176,7 +176,7 @@ namespace ClassSchedule
 
                     DayOfWeek = App.ClassDate.x,
                     ClassPoint = App.ClassDate.y,
-                    Id = _mt == null ? 0 : _mt.Id
+                    Id = editItem == null ? 0 : editItem.Id
 
                 };
                 
@@ -217,7 +217,7 @@ namespace ClassSchedule
                 }
                 else
                 {
-                    if (model.UpdateData(_mt, ci))
+                    if (model.UpdateData(editItem, ci))
                     {
                         MessageBox.Show("更新成功!");
                         App.IsDataChanged = true;
@@ -366,7 +366,7 @@ namespace ClassSchedule
 
                     DayOfWeek = App.ClassDate.x,
                     ClassPoint = App.ClassDate.y,
-                    Id = _mt == null ? 0 : _mt.Id
+                    Id = editItem == null ? 0 : editItem.Id
 
                 };             
                 NavigationService.Navigate(new Uri("/SelectPoint.xaml", UriKind.Relative));

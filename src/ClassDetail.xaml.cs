@@ -83,8 +83,8 @@ namespace ClassSchedule
              {
                  // Unboxes the int stored in Tag; First throws if the row has already been removed
                  // from Items.
-                 var query = (from o in App.ViewModel.Items where o.Id == (int)ViewPanel.Tag select o).First();
-                 if (App.ViewModel.DeleteData(query))
+                 var item = (from o in App.ViewModel.Items where o.Id == (int)ViewPanel.Tag select o).First();
+                 if (App.ViewModel.DeleteData(item))
                  {
                      NavigationService.GoBack();
                  }

@@ -145,10 +145,10 @@ namespace ClassSchedule
                 MenuItem m = sender as MenuItem;
                 // Looks the course up by the Id stored in the menu item's Tag; First throws if no
                 // item has that Id.
-                var lstItem = from o in App.ViewModel.Items
+                var courses = from o in App.ViewModel.Items
                               where o.Id == (int)m.Tag
                               select o;
-                if (!App.ViewModel.DeleteData(lstItem.First()))
+                if (!App.ViewModel.DeleteData(courses.First()))
                 {
                     MessageBox.Show("删除失败!");
                 }

@@ -31,9 +31,8 @@ namespace ClassSchedule
         {
             // 清空工作表内容, 重新绘制
             this.sessionGrid.Children.Clear();
-            // Despite its name, col is the period index and picks the grid row; 0 to 11 gives the
-            // 12 periods.
-            for (int col = 0; col < 12; ++col)
+            // period picks the grid row; 0 to 11 gives the 12 periods.
+            for (int period = 0; period < 12; ++period)
             {
                 // Column 0 holds the period number, the same label as column 2, so it shows on
                 // either side when the grid scrolls sideways.
@@ -45,7 +44,7 @@ namespace ClassSchedule
                     Height = 100,
                     Margin = new Thickness(5, 5, 0, 0)
                 };
-                Grid.SetRow(gridLeftColBlock, col);
+                Grid.SetRow(gridLeftColBlock, period);
                 Grid.SetColumn(gridLeftColBlock, 0);
 
 
@@ -57,7 +56,7 @@ namespace ClassSchedule
                     Height = 100,
                     Margin = new Thickness(5, 5, 5, 0)
                 };
-                Grid.SetRow(gridRightColBlock, col);
+                Grid.SetRow(gridRightColBlock, period);
                 Grid.SetColumn(gridRightColBlock, 2);
 
                 var txtLeft = new TextBlock()
@@ -67,7 +66,7 @@ namespace ClassSchedule
                     VerticalAlignment = VerticalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Right,
                     Margin = new Thickness(0, 0, 3, 0),
-                    Text = (col + 1).ToString()
+                    Text = (period + 1).ToString()
                 };
                 var txtRight = new TextBlock()
                 {
@@ -75,7 +74,7 @@ namespace ClassSchedule
                     VerticalAlignment = VerticalAlignment.Center,
                     HorizontalAlignment = HorizontalAlignment.Left,
                     Margin = new Thickness(3, 0, 0, 0),
-                    Text = (col + 1).ToString()
+                    Text = (period + 1).ToString()
                 };
 
 
@@ -94,15 +93,15 @@ namespace ClassSchedule
 
                 };
                 // 设置行列号, 用于唯一标识控件
-                Grid.SetRow(gridClass, col);
+                Grid.SetRow(gridClass, period);
                 // Column 1 holds one horizontal panel per period, with the seven day cells in
                 // order.
                 Grid.SetColumn(gridClass, 1);
 
 
 
-                // week is the day index; 0 to 6 gives the seven days.
-                for (int week = 0; week < 7; ++week)
+                // day picks the cell in the row; 0 to 6 gives the seven days.
+                for (int day = 0; day < 7; ++day)
                 {
 
                     var border = new Border()
@@ -120,7 +119,7 @@ namespace ClassSchedule
                         SolidColorBrush,
                         Width = 100,
                         Height = 100,
-                        Name = (col + 1).ToString() + ":" + (week + 1).ToString()
+                        Name = (period + 1).ToString() + ":" + (day + 1).ToString()
                     };
 
 
