@@ -206,21 +206,11 @@ namespace ClassSchedule
         private void LoadData()
         {
             App.ViewModel.SelectData();
-            var result = from item in App.ViewModel.Items
-                         select item;
-            foreach (var item in result)
+            foreach (var item in App.ViewModel.Items)
             {
 
                 Grid grid = this.sessionGrid.FindName(item.ClassPoint.ToString() + ":" + item.DayOfWeek.ToString()) as Grid;
 
-
-                Grid subGrid = new Grid()
-                {
-                    Width = 120,
-                    Height = 120,
-                    Margin = new Thickness(0, 0, 0, 0)
-                };
-                var menu = new ContextMenu();
 
                 var btn = new Button()
                 {
